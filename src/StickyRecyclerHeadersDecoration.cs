@@ -1,6 +1,7 @@
 using System;
 using Android.Graphics;
 using Android.Runtime;
+using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
 using Lorletra.StickyHeadersRecyclerview;
@@ -64,6 +65,29 @@ namespace Lorletra.StickyHeadersRecyclerview
             }
         }
 
+        [Register(".ctor", "(Lcom/lorletra/stickyheadersrecyclerview/StickyRecyclerHeadersAdapter;)V", "")]
+        public StickyRecyclerHeadersDecoration(IStickyRecyclerHeadersAdapter adapter) : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+        {
+            if (base.Handle != IntPtr.Zero)
+            {
+                return;
+            }
+            JValue[] args = new JValue[] { new JValue(adapter) };
+            // A managed subclass gets its own Java peer, as in LinearLayoutOrientationProvider().
+            if (GetType() != typeof(StickyRecyclerHeadersDecoration))
+            {
+                SetHandle(JNIEnv.StartCreateInstance(GetType(), "(Lcom/lorletra/stickyheadersrecyclerview/StickyRecyclerHeadersAdapter;)V", args), JniHandleOwnership.TransferLocalRef);
+                JNIEnv.FinishCreateInstance(base.Handle, "(Lcom/lorletra/stickyheadersrecyclerview/StickyRecyclerHeadersAdapter;)V", args);
+                return;
+            }
+            if (StickyRecyclerHeadersDecoration.id_ctor_Lcom_lorletra_stickyheadersrecyclerview_StickyRecyclerHeadersAdapter_ == IntPtr.Zero)
+            {
+                StickyRecyclerHeadersDecoration.id_ctor_Lcom_lorletra_stickyheadersrecyclerview_StickyRecyclerHeadersAdapter_ = JNIEnv.GetMethodID(StickyRecyclerHeadersDecoration.class_ref, "<init>", "(Lcom/lorletra/stickyheadersrecyclerview/StickyRecyclerHeadersAdapter;)V");
+            }
+            SetHandle(JNIEnv.StartCreateInstance(StickyRecyclerHeadersDecoration.class_ref, StickyRecyclerHeadersDecoration.id_ctor_Lcom_lorletra_stickyheadersrecyclerview_StickyRecyclerHeadersAdapter_, args), JniHandleOwnership.TransferLocalRef);
+            JNIEnv.FinishCreateInstance(base.Handle, StickyRecyclerHeadersDecoration.class_ref, StickyRecyclerHeadersDecoration.id_ctor_Lcom_lorletra_stickyheadersrecyclerview_StickyRecyclerHeadersAdapter_, args);
+        }
+
         private static Delegate GetFindHeaderPositionUnder_IIHandler()
         {
             // The delegate is created once and cached. The static field keeps it from being
@@ -87,6 +111,21 @@ namespace Lorletra.StickyHeadersRecyclerview
             return StickyRecyclerHeadersDecoration.FindHeaderPositionUnder(x, y);
         }
 
+        [Register("findHeaderPositionUnder", "(II)I", "GetFindHeaderPositionUnder_IIHandler")]
+        public virtual int FindHeaderPositionUnder(int x, int y)
+        {
+            if (StickyRecyclerHeadersDecoration.id_findHeaderPositionUnder_II == IntPtr.Zero)
+            {
+                StickyRecyclerHeadersDecoration.id_findHeaderPositionUnder_II = JNIEnv.GetMethodID(StickyRecyclerHeadersDecoration.class_ref, "findHeaderPositionUnder", "(II)I");
+            }
+            JValue[] args = new JValue[] { new JValue(x), new JValue(y) };
+            if (GetType() == ThresholdType)
+            {
+                return JNIEnv.CallIntMethod(base.Handle, StickyRecyclerHeadersDecoration.id_findHeaderPositionUnder_II, args);
+            }
+            return JNIEnv.CallNonvirtualIntMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "findHeaderPositionUnder", "(II)I"), args);
+        }
+
         private static Delegate GetGetHeaderView_Landroid_support_v7_widget_RecyclerView_IHandler()
         {
             if (StickyRecyclerHeadersDecoration.cb_getHeaderView_Landroid_support_v7_widget_RecyclerView_I == null)
@@ -108,6 +147,26 @@ namespace Lorletra.StickyHeadersRecyclerview
             // valid for the current native call.
             IntPtr result = JNIEnv.ToLocalJniHandle(StickyRecyclerHeadersDecoration.GetHeaderView(parent, position));
             return result;
+        }
+
+        [Register("getHeaderView", "(Landroidx/recyclerview/widget/RecyclerView;I)Landroid/view/View;", "GetGetHeaderView_Landroid_support_v7_widget_RecyclerView_IHandler")]
+        public virtual View GetHeaderView(RecyclerView parent, int position)
+        {
+            if (StickyRecyclerHeadersDecoration.id_getHeaderView_Landroid_support_v7_widget_RecyclerView_I == IntPtr.Zero)
+            {
+                StickyRecyclerHeadersDecoration.id_getHeaderView_Landroid_support_v7_widget_RecyclerView_I = JNIEnv.GetMethodID(StickyRecyclerHeadersDecoration.class_ref, "getHeaderView", "(Landroidx/recyclerview/widget/RecyclerView;I)Landroid/view/View;");
+            }
+            JValue[] args = new JValue[] { new JValue(parent), new JValue(position) };
+            IntPtr result;
+            if (GetType() == ThresholdType)
+            {
+                result = JNIEnv.CallObjectMethod(base.Handle, StickyRecyclerHeadersDecoration.id_getHeaderView_Landroid_support_v7_widget_RecyclerView_I, args);
+            }
+            else
+            {
+                result = JNIEnv.CallNonvirtualObjectMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "getHeaderView", "(Landroidx/recyclerview/widget/RecyclerView;I)Landroid/view/View;"), args);
+            }
+            return GetObject<View>(result, JniHandleOwnership.TransferLocalRef);
         }
 
         private static Delegate GetInvalidateHeadersHandler()

@@ -92,6 +92,17 @@ namespace Lorletra.StickyHeadersRecyclerview.Util
 			return __ret;
 		}
 
+		[Register ("getOrientation", "(Landroidx/recyclerview/widget/RecyclerView;)I", "GetGetOrientation_Landroid_support_v7_widget_RecyclerView_Handler")]
+		public virtual int GetOrientation (RecyclerView p0)
+		{
+			if (id_getOrientation_Landroid_support_v7_widget_RecyclerView_ == IntPtr.Zero)
+				id_getOrientation_Landroid_support_v7_widget_RecyclerView_ = JNIEnv.GetMethodID (class_ref, "getOrientation", "(Landroidx/recyclerview/widget/RecyclerView;)I");
+			JValue [] __args = new JValue [] { new JValue (p0) };
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_getOrientation_Landroid_support_v7_widget_RecyclerView_, __args);
+			return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getOrientation", "(Landroidx/recyclerview/widget/RecyclerView;)I"), __args);
+		}
+
 		/// <summary>
 		/// Named in the Register attribute of IOrientationProvider.IsReverseLayout; renaming it
 		/// breaks native method binding.
@@ -109,6 +120,17 @@ namespace Lorletra.StickyHeadersRecyclerview.Util
 			RecyclerView p0 = global::Java.Lang.Object.GetObject<RecyclerView> (native_p0, JniHandleOwnership.DoNotTransfer);
 			bool __ret = __this.IsReverseLayout (p0);
 			return __ret;
+		}
+
+		[Register ("isReverseLayout", "(Landroidx/recyclerview/widget/RecyclerView;)Z", "GetIsReverseLayout_Landroid_support_v7_widget_RecyclerView_Handler")]
+		public virtual bool IsReverseLayout (RecyclerView p0)
+		{
+			if (id_isReverseLayout_Landroid_support_v7_widget_RecyclerView_ == IntPtr.Zero)
+				id_isReverseLayout_Landroid_support_v7_widget_RecyclerView_ = JNIEnv.GetMethodID (class_ref, "isReverseLayout", "(Landroidx/recyclerview/widget/RecyclerView;)Z");
+			JValue [] __args = new JValue [] { new JValue (p0) };
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallBooleanMethod (Handle, id_isReverseLayout_Landroid_support_v7_widget_RecyclerView_, __args);
+			return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "isReverseLayout", "(Landroidx/recyclerview/widget/RecyclerView;)Z"), __args);
 		}
 	}
 }
