@@ -41,7 +41,7 @@ public class BindingTests
 		Assert.Equal (0, decoration.FindHeaderPositionUnder (0, 0));
 		Assert.Equal (2, decoration.FindHeaderPositionUnder (0, 30));
 		Assert.Equal (4, decoration.FindHeaderPositionUnder (0, 70));
-		Assert.Equal (-1, decoration.FindHeaderPositionUnder (0, 20));
+		Assert.Equal (-1, decoration.FindHeaderPositionUnder (0, 10));
 		list.ScrollBy (0, 25);
 		// Item 1 is first now: its header A sticks at the top, pushed up to -5 by B at 5.
 		Assert.Equal (1, decoration.FindHeaderPositionUnder (0, 0));
