@@ -62,6 +62,7 @@ namespace Android.Runtime
 	public static class JNIEnv
 	{
 		static readonly List<object> heap = new () { null };
+		static readonly Dictionary<object, IntPtr> ids = new ();
 		internal static readonly Dictionary<IntPtr, IJavaObject> peers = new ();
 
 		internal static IntPtr Add (object value)
@@ -70,16 +71,19 @@ namespace Android.Runtime
 			return heap.Count - 1;
 		}
 
+		// One handle for each class and method, as JNI gives.
+		static IntPtr Id (object value) => ids.TryGetValue (value, out IntPtr id) ? id : ids [value] = Add (value);
+
 		public static IntPtr FindClass (string name, ref IntPtr cache)
 		{
 			if (cache == IntPtr.Zero)
-				cache = Add (typeof (JNIEnv).Assembly.GetType (name.Replace ('/', '.'), true));
+				cache = Id (typeof (JNIEnv).Assembly.GetType (name.Replace ('/', '.'), true));
 			return cache;
 		}
 
-		public static IntPtr GetObjectClass (IntPtr handle) => Add (heap [(int) handle].GetType ());
+		public static IntPtr GetObjectClass (IntPtr handle) => Id (heap [(int) handle].GetType ());
 
-		public static IntPtr GetMethodID (IntPtr klass, string name, string signature) => Add ((name, signature));
+		public static IntPtr GetMethodID (IntPtr klass, string name, string signature) => Id ((name, signature));
 
 		public static IntPtr ToLocalJniHandle (IJavaObject value) => value?.Handle ?? IntPtr.Zero;
 
