@@ -107,8 +107,8 @@ namespace Lorletra.StickyHeadersRecyclerview
         {
             // DoNotTransfer leaves ownership of the incoming JNI reference with the caller, so
             // this wrapper must not free it.
-            StickyRecyclerHeadersDecoration StickyRecyclerHeadersDecoration = Java.Lang.Object.GetObject<StickyRecyclerHeadersDecoration>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return StickyRecyclerHeadersDecoration.FindHeaderPositionUnder(x, y);
+            StickyRecyclerHeadersDecoration __this = Java.Lang.Object.GetObject<StickyRecyclerHeadersDecoration>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            return __this.FindHeaderPositionUnder(x, y);
         }
 
         [Register("findHeaderPositionUnder", "(II)I", "GetFindHeaderPositionUnder_IIHandler")]
@@ -140,12 +140,12 @@ namespace Lorletra.StickyHeadersRecyclerview
         /// </summary>
         private static IntPtr n_GetHeaderView_Landroid_support_v7_widget_RecyclerView_I(IntPtr jnienv, IntPtr native__this, IntPtr native_parent, int position)
         {
-            StickyRecyclerHeadersDecoration StickyRecyclerHeadersDecoration = Java.Lang.Object.GetObject<StickyRecyclerHeadersDecoration>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            StickyRecyclerHeadersDecoration __this = Java.Lang.Object.GetObject<StickyRecyclerHeadersDecoration>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             // The parent list arrives as a raw JNI handle and is wrapped without taking ownership.
             RecyclerView parent = GetObject<RecyclerView>(native_parent, JniHandleOwnership.DoNotTransfer);
             // The returned view is converted to a local JNI reference so Java receives a handle
             // valid for the current native call.
-            IntPtr result = JNIEnv.ToLocalJniHandle(StickyRecyclerHeadersDecoration.GetHeaderView(parent, position));
+            IntPtr result = JNIEnv.ToLocalJniHandle(__this.GetHeaderView(parent, position));
             return result;
         }
 
@@ -184,8 +184,8 @@ namespace Lorletra.StickyHeadersRecyclerview
         /// </summary>
         private static void n_InvalidateHeaders(IntPtr jnienv, IntPtr native__this)
         {
-            StickyRecyclerHeadersDecoration StickyRecyclerHeadersDecoration = Java.Lang.Object.GetObject<StickyRecyclerHeadersDecoration>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            StickyRecyclerHeadersDecoration.InvalidateHeaders();
+            StickyRecyclerHeadersDecoration __this = Java.Lang.Object.GetObject<StickyRecyclerHeadersDecoration>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            __this.InvalidateHeaders();
         }
 
         [Register("invalidateHeaders", "()V", "GetInvalidateHeadersHandler")]
