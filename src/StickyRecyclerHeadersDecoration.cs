@@ -145,8 +145,7 @@ namespace Lorletra.StickyHeadersRecyclerview
             RecyclerView parent = GetObject<RecyclerView>(native_parent, JniHandleOwnership.DoNotTransfer);
             // The returned view is converted to a local JNI reference so Java receives a handle
             // valid for the current native call.
-            IntPtr result = JNIEnv.ToLocalJniHandle(__this.GetHeaderView(parent, position));
-            return result;
+            return JNIEnv.ToLocalJniHandle(__this.GetHeaderView(parent, position));
         }
 
         [Register("getHeaderView", "(Landroidx/recyclerview/widget/RecyclerView;I)Landroid/view/View;", "GetGetHeaderView_Landroid_support_v7_widget_RecyclerView_IHandler")]

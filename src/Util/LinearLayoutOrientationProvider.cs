@@ -88,8 +88,7 @@ namespace Lorletra.StickyHeadersRecyclerview.Util
 			// DoNotTransfer because Java still owns both references passed into the callback.
 			LinearLayoutOrientationProvider __this = global::Java.Lang.Object.GetObject<LinearLayoutOrientationProvider> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			RecyclerView p0 = global::Java.Lang.Object.GetObject<RecyclerView> (native_p0, JniHandleOwnership.DoNotTransfer);
-			int __ret = __this.GetOrientation (p0);
-			return __ret;
+			return __this.GetOrientation (p0);
 		}
 
 		[Register ("getOrientation", "(Landroidx/recyclerview/widget/RecyclerView;)I", "GetGetOrientation_Landroid_support_v7_widget_RecyclerView_Handler")]
@@ -118,8 +117,7 @@ namespace Lorletra.StickyHeadersRecyclerview.Util
 		{
 			LinearLayoutOrientationProvider __this = global::Java.Lang.Object.GetObject<LinearLayoutOrientationProvider> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			RecyclerView p0 = global::Java.Lang.Object.GetObject<RecyclerView> (native_p0, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.IsReverseLayout (p0);
-			return __ret;
+			return __this.IsReverseLayout (p0);
 		}
 
 		[Register ("isReverseLayout", "(Landroidx/recyclerview/widget/RecyclerView;)Z", "GetIsReverseLayout_Landroid_support_v7_widget_RecyclerView_Handler")]
