@@ -196,22 +196,16 @@ namespace Lorletra.StickyHeadersRecyclerview
             {
                 StickyRecyclerHeadersDecoration.id_invalidateHeaders = JNIEnv.GetMethodID(StickyRecyclerHeadersDecoration.class_ref, "invalidateHeaders", "()V");
             }
-            try
+            // Only an exact instance of this type uses a virtual Java call. A managed subclass
+            // has its own Java peer that may route back here, so it calls the Java base
+            // implementation non-virtually to avoid looping back into an override.
+            if (GetType() == ThresholdType)
             {
-                // Only an exact instance of this type uses a virtual Java call. A managed subclass
-                // has its own Java peer that may route back here, so it calls the Java base
-                // implementation non-virtually to avoid looping back into an override.
-                if (GetType() == ThresholdType)
-                {
-                    JNIEnv.CallVoidMethod(base.Handle, StickyRecyclerHeadersDecoration.id_invalidateHeaders);
-                }
-                else
-                {
-                    JNIEnv.CallNonvirtualVoidMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "invalidateHeaders", "()V"));
-                }
+                JNIEnv.CallVoidMethod(base.Handle, StickyRecyclerHeadersDecoration.id_invalidateHeaders);
             }
-            finally
+            else
             {
+                JNIEnv.CallNonvirtualVoidMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "invalidateHeaders", "()V"));
             }
         }
 	}
